@@ -24,6 +24,7 @@ public class PathScript : MonoBehaviour {
     {
         if(path.Count == 0 || changed)
         {   
+            path.Clear();
             // GetComponentsInChildren includes this object's own transform first, so RemoveAt(0)
             // leaves only the waypoints.
             foreach (Transform trans in GetComponentsInChildren(typeof(Transform)))

@@ -199,8 +199,10 @@ public class PoliceCar : iCar {
 
     System.Collections.IEnumerator FillSprite(float value)
     {
-        // Eases the fill toward the target each frame by Lerp with factor deltaTime * 3.
-        while (GameUiElements.Instance.WinSprite.fillAmount != value)
+        // Eases the fill toward the target each frame by Lerp with factor deltaTime * 3, until it is
+        // within 0.01 of it (Lerp only approaches it). The bar only falls, so a later ram's loop
+        // ends an earlier one's.
+        while (GameUiElements.Instance.WinSprite.fillAmount - value > 0.01f)
         {
             GameUiElements.Instance.WinSprite.fillAmount    = 
                 Mathf.Lerp(GameUiElements.Instance.WinSprite.fillAmount, value, Time.deltaTime  * 3);

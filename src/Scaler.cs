@@ -1,0 +1,7 @@
+/// <summary>
+/// Holds when a UI script does its work.
+/// </summary>
+public class Scaler
+{
+    public enum Execution { OnEnable, OnStart }
+}
