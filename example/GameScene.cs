@@ -18,7 +18,6 @@ public class GameScene
     public PoliceCar Police;
     public UIButtons Ui;
     public GameUiElements GameUi;
-    public AnimScript WonWindowSlide;
     public SmoothFollow Camera;
     public SmoothLookAt Spotlight;
     public GoogleAnalytics Analytics;
@@ -99,12 +98,12 @@ public class GameScene
         Police.MaxHorizontalValue = 1;
 
         GameObject root     = Make("UI Root");
-        GameObject gameUi   = Make("GameUi", Vector3.zero, root.transform);
-        GameObject arrows   = Make("Arrows", Vector3.zero, gameUi.transform);
+        GameObject gameUi   = Widget("GameUi", root);
+        GameObject arrows   = Widget("Arrows", gameUi);
         Ui                  = root.AddComponent<UIButtons>();
         Ui.UiElemtnts       = new UIButtons.UIElemtnts { GameUi = gameUi, Arrows = arrows, UiRoot = root,
-                                                         PauseWindow = Window("PauseWindow", root), ArrowControl = Make("ArrowControl", Vector3.zero, gameUi.transform),
-                                                         TiltControl = Make("TiltControl", Vector3.zero, gameUi.transform), SkipLabel = Make("SkipLabel", Vector3.zero, root.transform) };
+                                                         PauseWindow = Window("PauseWindow", root), ArrowControl = Widget("ArrowControl", gameUi),
+                                                         TiltControl = Widget("TiltControl", gameUi), SkipLabel = Widget("SkipLabel", root) };
         Ui.Music            = Icon("Music", root);
         Ui.Sounds           = Icon("Sound", root);
         Ui.Control          = Icon("Control", root);
@@ -119,17 +118,17 @@ public class GameScene
 
         GameUi              = root.AddComponent<GameUiElements>();
         GameUi.GameUi       = gameUi;
-        GameUi.DistanceFromThiefLabel = Make("DistanceLabel", Vector3.zero, gameUi.transform).AddComponent<UILabel>();
-        GameUi.WinSprite    = Make("WinBar", Vector3.zero, gameUi.transform).AddComponent<UI2DSprite>();
+        GameUi.DistanceFromThiefLabel = Widget("DistanceLabel", gameUi).AddComponent<UILabel>();
+        GameUi.WinSprite    = Widget("WinBar", gameUi).AddComponent<UI2DSprite>();
         GameUi.GameOverWindow = Window("GameOverWindow", root);
         GameUi.WonWindow    = Window("WonWindow", root);
         GameUi.WonGameWindow = Window("WonGameWindow", root);
-        WonWindowSlide      = GameUi.WonWindow.AddComponent<AnimScript>();
-        WonWindowSlide.Direction      = new Vector3(0, 1, 0);
-        WonWindowSlide.Delta          = new Vector3(0, 400, 0);
-        WonWindowSlide.AnimDelta      = 0.1f;
-        WonWindowSlide.Speed          = 2;
-        WonWindowSlide.WaitingSeconds = 0.2f;
+        AnimScript slide    = GameUi.WonWindow.AddComponent<AnimScript>();
+        slide.Direction     = new Vector3(0, 1, 0);
+        slide.Delta         = new Vector3(0, 400, 0);
+        slide.AnimDelta     = 0.1f;
+        slide.Speed         = 2;
+        slide.WaitingSeconds = 0.2f;
         GameUi.WonWindow.transform.localPosition = new Vector3(0, -400, 0);
 
         // The loading screen stays inactive until it is shown.

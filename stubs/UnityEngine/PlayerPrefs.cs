@@ -7,7 +7,7 @@ namespace UnityEngine;
 
 public static class PlayerPrefs
 {
-    static readonly string File = Path.Combine(System.AppContext.BaseDirectory, "PlayerPrefs.txt");
+    static readonly string FileName = Path.Combine(System.AppContext.BaseDirectory, "PlayerPrefs.txt");
     static Dictionary<string, int> _values;
 
     static Dictionary<string, int> Values
@@ -17,8 +17,8 @@ public static class PlayerPrefs
             if (_values != null)
                 return _values;
             _values = new Dictionary<string, int>();
-            if (System.IO.File.Exists(File))
-                foreach (string line in System.IO.File.ReadAllLines(File))
+            if (File.Exists(FileName))
+                foreach (string line in File.ReadAllLines(FileName))
                 {
                     int split = line.LastIndexOf('=');
                     _values[line.Substring(0, split)] = int.Parse(line.Substring(split + 1));
@@ -48,6 +48,6 @@ public static class PlayerPrefs
         List<string> lines = new List<string>();
         foreach (KeyValuePair<string, int> pair in Values)
             lines.Add(pair.Key + "=" + pair.Value);
-        System.IO.File.WriteAllLines(File, lines);
+        File.WriteAllLines(FileName, lines);
     }
 }
