@@ -22,7 +22,7 @@ public static class Physics
             Vector3 d       = back * direction;
             float[] start   = { o.x, o.y, o.z }, step = { d.x, d.y, d.z }, half = { box.size.x / 2, box.size.y / 2, box.size.z / 2 };
             float enter     = float.NegativeInfinity, exit = float.PositiveInfinity;
-            float[] face    = new float[3];
+            Vector3 face    = Vector3.zero;
             for (int axis = 0; axis < 3 && enter <= exit; axis++)
             {
                 if (step[axis] == 0)
@@ -41,8 +41,7 @@ public static class Physics
                 if (near > enter)
                 {
                     enter = near;
-                    face  = new float[3];
-                    face[axis] = sign;
+                    face  = new Vector3(axis == 0 ? sign : 0, axis == 1 ? sign : 0, axis == 2 ? sign : 0);
                 }
                 exit = System.Math.Min(exit, far);
             }
@@ -51,7 +50,7 @@ public static class Physics
             nearest         = enter;
             hitInfo.collider = box;
             hitInfo.point   = origin + direction * enter;
-            hitInfo.normal  = box.transform.rotation * new Vector3(face[0], face[1], face[2]);
+            hitInfo.normal  = box.transform.rotation * face;
         }
         return hitInfo.collider != null;
     }
