@@ -184,7 +184,7 @@ public class AICarScript : MonoBehaviour {
         RaycastHit hit;
         hit = new RaycastHit();
         // The red ray only brakes. A hit on a non-obstacle leaves brake torque unchanged.
-        // Releasing happens only when nothing is hit.
+        // Releasing happens only when nothing is hit and Move is not braking.
         if (Physics.Raycast(sensorStartPos, transform.forward, out hit, redSensorLength))
         {
             if (hit.collider.CompareTag("obstacle"))
@@ -194,7 +194,7 @@ public class AICarScript : MonoBehaviour {
                 Debug.DrawLine(sensorStartPos, hit.point, Color.red);
             }
         }
-        else
+        else if (!isBreaking && ACar.CurrentSpeed <= ACar.TopSpeed)
         {
             ACar.WheelRl.brakeTorque = 0;
             ACar.WheelRr.brakeTorque = 0;

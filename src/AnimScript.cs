@@ -20,6 +20,7 @@ public class AnimScript : MonoBehaviour {
 
 
     Vector3 _startPosition = Vector3.zero;
+    bool _startPositionKept = false;
     void Start () 
     {
         if (Execution == Scaler.Execution.OnStart)
@@ -27,9 +28,10 @@ public class AnimScript : MonoBehaviour {
 
             // The first local position is kept, so every later run starts from the same spot
             // instead of where the last one ended.
-            if (_startPosition == Vector3.zero)
+            if (!_startPositionKept)
             {
                 _startPosition = transform.localPosition;
+                _startPositionKept = true;
             }
             transform.localPosition = _startPosition;
             if (ScaleBefore)
@@ -56,9 +58,10 @@ public class AnimScript : MonoBehaviour {
         if (Execution == Scaler.Execution.OnEnable)
         {
 
-            if (_startPosition == Vector3.zero)
+            if (!_startPositionKept)
             {
                 _startPosition = transform.localPosition;
+                _startPositionKept = true;
             }
             transform.localPosition = _startPosition;
             if (ScaleBefore)

@@ -178,6 +178,8 @@ public class UIButtons : MonoBehaviour {
         GameTools.GamePaused         = false;
         SmoothLookAt.Instance.gameObject.SetActive(true);
         UiElemtnts.GameUi.SetActive(true);
+        // The intro is over, so a later tap no longer skips it.
+        StopCoroutine("CheckForInput");
 
     }
 

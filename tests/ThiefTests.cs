@@ -81,7 +81,7 @@ public class ThiefTests : SceneTest
     }
 
     [Fact]
-    public void RedRayReleasesTheBrakeOnlyWhenItHitsNothing()
+    public void RedRayLeavesTheBrakeThatMoveSetAboveTopSpeed()
     {
         Car.WheelRl.rpm = 700;
         Scene.Police.transform.position = new Vector3(0, 0, 5);
@@ -89,7 +89,7 @@ public class ThiefTests : SceneTest
         Assert.Equal(30, Car.WheelRl.brakeTorque);
         Scene.Police.transform.position = new Vector3(0, 0, -20);
         Engine.Frame(0.05f);
-        Assert.Equal(0, Car.WheelRl.brakeTorque);
+        Assert.Equal(30, Car.WheelRl.brakeTorque);
     }
 
     [Fact]
@@ -115,6 +115,7 @@ public class ThiefTests : SceneTest
         Scene.Thief.gameObject.SendMessage("OnTriggerEnter", Scene.Tormuz);
         Engine.Frame(0.05f);
         Assert.Equal(0, Car.WheelRl.motorTorque);
+        Assert.Equal(30, Car.WheelRl.brakeTorque);
         Scene.Thief.gameObject.SendMessage("OnTriggerExit", Scene.Tormuz);
         Engine.Frame(0.05f);
         Assert.Equal(50, Car.WheelRl.motorTorque);

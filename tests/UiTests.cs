@@ -127,19 +127,20 @@ public class UiTests : SceneTest
         Screen.SetResolution(2560, 1440, true);
         Time.timeScale     = 0;
         GameObject window  = Scene.GameUi.WonWindow;
+        window.transform.localPosition = Vector3.zero;
         for (int run = 0; run < 2; run++)
         {
             window.SetActive(true);
             Play(0.15f);
-            Assert.Equal(new Vector3(0, -400, 0), window.transform.localPosition);
+            Assert.Equal(Vector3.zero, window.transform.localPosition);
             float highest  = float.MinValue;
             for (int i = 0; i < 60; i++)
             {
                 Engine.Frame(0.05f);
                 highest    = System.Math.Max(highest, window.transform.localPosition.y);
             }
-            Assert.True(highest > 470);
-            Assert.Equal(new Vector3(0, 400, 0), window.transform.localPosition);
+            Assert.True(highest > 870);
+            Assert.Equal(new Vector3(0, 800, 0), window.transform.localPosition);
             window.SetActive(false);
         }
         Screen.SetResolution(1280, 720, true);
