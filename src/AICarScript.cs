@@ -44,8 +44,6 @@ public class AICarScript : MonoBehaviour {
 
     public float sLength;
 
-    private float _breakeTopSpeed;
-
     void Awake()
     {
         Instance = this;

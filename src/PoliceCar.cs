@@ -18,8 +18,6 @@ public class PoliceCar : iCar {
     public float MaxHitCount;
     public float CurrentHitCount;
 
-    float _winTimer = 0;
-
     Transform _thief                        = null;
 
     [HideInInspector]

@@ -21,7 +21,6 @@ public class SecondaryCars : MonoBehaviour {
     public float maxSteer                                                       = 15;
 
     public float waitSeconds                                                    = 0f;
-    float timer                                                                 = 0f;
 
     public float distance                                                       = 20f;    
     public float maxTorque                                                      = 50f;
@@ -39,7 +38,6 @@ public class SecondaryCars : MonoBehaviour {
     void Start () {
         rigidbody.centerOfMass      = centerOfMass;
         path                        = pathGroup.path;
-        timer                       = Time.time;
     }
 
     // Update is called once per frame
