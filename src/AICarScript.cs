@@ -180,7 +180,6 @@ public class AICarScript : MonoBehaviour {
 
         //RED RAY FOR FRONT AVOID OBSTACLE
         RaycastHit hit;
-        hit = new RaycastHit();
         // The red ray only brakes. A hit on a non-obstacle leaves brake torque unchanged.
         // Releasing happens only when nothing is hit and Move is not braking.
         if (Physics.Raycast(sensorStartPos, transform.forward, out hit, redSensorLength))
