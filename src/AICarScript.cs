@@ -206,7 +206,6 @@ public class AICarScript : MonoBehaviour {
         {
             if (hit.collider.CompareTag("obstacle"))
             {
-                Debug.DrawLine(sensorStartPos, hit.point, Color.white);
                 flag++;
                 sensitivity -= 1;
                 Debug.DrawLine(sensorStartPos, hit.point, Color.white);
