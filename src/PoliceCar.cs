@@ -188,9 +188,7 @@ public class PoliceCar : iCar {
                 CurrentHitCount++;
                 // Fill falls by 1/MaxHitCount per hit: with MaxHitCount 2, the first hit gives 0.5
                 // and the second gives 0.
-                float val   = 1 - 1/MaxHitCount * CurrentHitCount;
-
-                StartCoroutine(FillSprite(val));
+                StartCoroutine(FillSprite(1 - 1/MaxHitCount * CurrentHitCount));
             }
         }
     }
